@@ -27,7 +27,7 @@ public partial class MasterPage : System.Web.UI.MasterPage
     if (pageName.StartsWith(VirtualPath)) pageName = pageName.Remove(0, VirtualPath.Length);
 
     // Read Pages structure and validate against Pages.xsd schema
-    String PhysPath = System.Web.Hosting.HostingEnvironment.ApplicationPhysicalPath.ToLower();
+    String PhysPath = System.Web.Hosting.HostingEnvironment.ApplicationPhysicalPath;
 
     xmlPages = (XmlDocument)Session["xmlPages"];
     if (xmlPages == null)
@@ -103,7 +103,7 @@ public partial class MasterPage : System.Web.UI.MasterPage
             vMenu.Enabled = false;
       }
 
-      if (TIIdentity.Current.AdminLevel == TIIdentity.AdminLevels.LorvoNorUser)
+      if (TIIdentity.Current.AdminLevel == TIIdentity.AdminLevels.None)
       {
         foreach (MenuItem vMenu in MasterMenu.Items)
           if (vMenu.Value == "AdminDefault")

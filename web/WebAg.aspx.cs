@@ -21,7 +21,7 @@ public partial class WebAg : System.Web.UI.Page
                           "menubar=no,width=450,height=250,left=100,top=100');" + 
                           "   if (!win) alert('" + Resources.lorvonor.Form_PopupBlockedMes + "');" +
                           "   loc_len = location.href.length;" +
-                          "   location.href = location.href.substring(0, loc_len - 10) + 'default.aspx'; ");
+                          "   location.href = location.href.substring(0, loc_len - 10) + 'Default.aspx'; ");
 
       Page.ClientScript.RegisterStartupScript(this.GetType(), "LoadWinFunc", vJavaScsript.ToString(), true);
     }

@@ -47,7 +47,7 @@ public partial class Admin_Add_cash : System.Web.UI.Page
                         this.FormUserGroupList();
                     if (ClientGUID != null)
                     {
-                        string UserGroupGUID = (string)Serv.APIGetAttr(APIObjectType.UserItem, ClientGUID, "User_Group");
+                        string UserGroupGUID = (string)Serv.APIGetAttr(APIObjectType.APIObject_User, ClientGUID, "User_Group");
                         if (UserGroupGUID == "{00000000-0000-0000-0000-000000000000}")
                             UserGroupGUID = "";
                         ddlUserGroup.SelectedValue = UserGroupGUID;
@@ -121,7 +121,7 @@ public partial class Admin_Add_cash : System.Web.UI.Page
     private void FormUserGroupList()
     {
         ddlUserGroup.Items.Clear();
-        string UserGroupListXML = (string)Serv.APIGetListXML(APIListType.UserGroupList,
+        string UserGroupListXML = (string)Serv.APIGetListXML(APIListType.APIList_UserGroup,
                                                              null,
                                                              null,
                                                              0);
@@ -141,7 +141,7 @@ public partial class Admin_Add_cash : System.Web.UI.Page
     private void FormUserList(string GrGUID)
     {
         ddlFChAbon.Items.Clear();
-        object[] UserList = (object[])Serv.APIGetBillProp(APIObjectType.UserItem, GrGUID);
+        object[] UserList = (object[])Serv.APIGetBillProp(APIObjectType.APIObject_User, GrGUID);
         if (UserList != null)
         {
             for (int i = 0; i < UserList.GetUpperBound(0) + 1; i++)
@@ -168,7 +168,7 @@ public partial class Admin_Add_cash : System.Web.UI.Page
     private void BindUserInfo()
     {
         object[] obj = (object[])Serv.APIGetUserState(UserID);
-        object[] query = (object[])Serv.APIGetAttr(APIObjectType.UserItem, UserID, new string[] { "User_DisplayName", "User_GroupName" });
+        object[] query = (object[])Serv.APIGetAttr(APIObjectType.APIObject_User, UserID, new string[] { "User_DisplayName", "User_GroupName" });
         string Currency = (string)obj[28];
         DisplayName.Text = (string)query[0];
         UserGroupName.Text = (string)query[1];

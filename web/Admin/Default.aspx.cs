@@ -20,7 +20,7 @@ public partial class Admin_Default : System.Web.UI.Page
 	{
 		Master.Page.Title = TIIdentity.Current.TIServerName + " - " + Resources.lorvonor.MasterMenu_AdminDefault + " - \"" + TIIdentity.Current.LoginName + "\"";
 
-		if(Serv!=null && TIIdentity.Current.AdminLevel != TIIdentity.AdminLevels.Free)
+		if(Serv!=null && TIIdentity.Current.AdminLevel != TIIdentity.AdminLevels.None)
 		{
 			lblNoInfo.Visible = false;
 			AdmTitle.Text         = Resources.lorvonor.AdminDefault_Title;

@@ -28,7 +28,7 @@ public partial class Admin_Descr : System.Web.UI.Page
             {
                 lblNoInfo.Visible = false;
                 
-                string DescrPageFName = LangPage.GetLangPage(System.Web.Hosting.HostingEnvironment.ApplicationPhysicalPath.ToLower() + @"ru/DescrPage.txt");
+                string DescrPageFName = LangPage.GetLangPage(System.Web.Hosting.HostingEnvironment.ApplicationPhysicalPath + @"ru/DescrPage.txt");
                 if (System.IO.File.Exists(DescrPageFName))
                 {
                     System.IO.StreamReader sr = System.IO.File.OpenText(DescrPageFName);

@@ -17,7 +17,7 @@ public partial class Admin_Proxy : System.Web.UI.Page
     {
         this.Master.Page.Title = TrafInsp.TIIdentity.Current.TIServerName + " - " + Resources.lorvonor.MasterMenu_AdminProxy + " - \"" + TrafInsp.TIIdentity.Current.LoginName + "\"";
 
-        if (Serv != null && TrafInsp.TIIdentity.Current.AdminLevel != TrafInsp.TIIdentity.AdminLevels.OUT) // if administrator or admincash
+        if (Serv != null && TrafInsp.TIIdentity.Current.AdminLevel != TrafInsp.TIIdentity.AdminLevels.None) // if administrator or admincash
         {
             lblNoInfo.Visible = false;
 
@@ -44,7 +44,7 @@ public partial class Admin_Proxy : System.Web.UI.Page
                 if (clGUID != null)
                 {
                     // Set user group to that of chosen abonent
-                    string gUGrGUID = (string)Serv.APIGetAttr(TrafInsp.APIObjectType.User, clGUID, "User_Group");
+                    string gUGrGUID = (string)Serv.APIGetAttr(TrafInsp.APIObjectType.APIObject_User, clGUID, "User_Group");
                     if (gUGrGUID == "{00000000-0000-0000-0000-000000000000}")
                         gUGrGUID = "";
                     ddlUserGroup.SelectedValue = gUGrGUID;
@@ -143,7 +143,7 @@ public partial class Admin_Proxy : System.Web.UI.Page
     {
         this.ddlUserGroup.Items.Clear();
 
-        string xml = (string)Serv.APIGetListXML(TrafInsp.APIListType.UserGroup, null, null, 0);
+        string xml = (string)Serv.APIGetListXML(TrafInsp.APIListType.APIList_UserGroup, null, null, 0);
         XmlDocument lDoc = new XmlDocument();
         lDoc.LoadXml(xml);
         
@@ -166,7 +166,7 @@ public partial class Admin_Proxy : System.Web.UI.Page
     {
         this.ddlFChAbon.Items.Clear();
 
-        object[] users = (object[])Serv.APIGetBillProp(TrafInsp.APIObjectType.User, GrGUID);
+        object[] users = (object[])Serv.APIGetBillProp(TrafInsp.APIObjectType.APIObject_User, GrGUID);
         if (users != null)
         {
             for (int i = 0; i < users.GetUpperBound(0) + 1; i++)
@@ -200,7 +200,7 @@ public partial class Admin_Proxy : System.Web.UI.Page
     {
         object[] objUser = (object[])Serv.APIGetUserState(this.UserID);
 
-        object[] objUserProps = (object[])Serv.APIGetAttr(TrafInsp.APIObjectType.User, this.UserID, new string[] { "User_ServiceMask" });
+        object[] objUserProps = (object[])Serv.APIGetAttr(TrafInsp.APIObjectType.APIObject_User, this.UserID, new string[] { "User_ServiceMask" });
         DisplayName.Text = (string)objUser[0];
         TarifStartTitle.Text = Resources.lorvonor.UserTraffic_TarifStartTitle;
         DateTime dTarifStart = (DateTime)objUser[13];
@@ -214,7 +214,7 @@ public partial class Admin_Proxy : System.Web.UI.Page
     {
         double fDateStart = DateTime.Parse(this.txbFDateStart.Text).ToOADate();
         double fDateEnd = DateTime.Parse(this.txbFDateEnd.Text).ToOADate();
-        string sRepProxyXML = (string)Serv.APIReadLogXML2(TrafInsp.APILogType.Proxy, fDateStart, fDateEnd, this.UserID, 0);
+        string sRepProxyXML = (string)Serv.APIReadLogXML2(TrafInsp.APILogType.ltProxy, fDateStart, fDateEnd, this.UserID, 0);
         string x = sRepProxyXML.Substring(38);
         dsRepProxy.Data = x;
         dsRepProxy.DataBind();

@@ -21,7 +21,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
                             + Resources.lorvonor.MasterMenu_AdminTraffic + " - \""
 							+ TIIdentity.Current.LoginName + "\"";
 							
-        if (Serv != null  && TIIdentity.Current.AdminLevel != TIIdentity.AdminLevels.none)
+        if (Serv != null  && TIIdentity.Current.AdminLevel != TIIdentity.AdminLevels.None)
         {
             lblNoInfo.Visible = false;
 
@@ -40,7 +40,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 					
 				if (ClientGUID != null)
 				{
-					string s = (string)Serv.APIGetAttr(APIObjectType.ApiObj_User, ClientGUID, "User_Group");
+					string s = (string)Serv.APIGetAttr(APIObjectType.APIObject_User, ClientGUID, "User_Group");
 					if (s == "{00000000-0000-0000-0000-000000000000}") s = ""; 
 					ddlUserGroup.SelectedValue = s;
 					FormUserList(s);
@@ -99,7 +99,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 	{
 		ddlUserGroup.Items.Clear();
 
-        string xml = (string)Serv.APIGetListXML(APIListType.ApiLst_UserGroupInfo, null, null, 0);
+        string xml = (string)Serv.APIGetListXML(APIListType.APIList_UserGroup, null, null, 0);
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.LoadXml(xml);
@@ -119,7 +119,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 	{
 		ddlFChAbon.Items.Clear();
 		
-		Object[] bp = (Object[])Serv.APIGetBillProp(APIObjectType.ApiObj_User, GrGUID);
+		Object[] bp = (Object[])Serv.APIGetBillProp(APIObjectType.APIObject_User, GrGUID);
 		if (bp != null)
 		{
        		for (int i = 0; i < bp.GetUpperBound(0) + 1; i++)
@@ -145,11 +145,11 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
     {
         Object[] UserState = (Object[])Serv.APIGetUserState(UserID);
         
-        Object[] attrList = (Object[])Serv.APIGetAttr(APIObjectType.ApiObj_User, UserID, 
+        Object[] attrList = (Object[])Serv.APIGetAttr(APIObjectType.APIObject_User, UserID, 
                     new string[] {"User_ServiceMask", "User_ProxyCacheCost", 
                                  "User_MailCost", "User_GroupName", "User_DisplayName"});
         
-        Object[] billProp = (Object[])Serv.APIGetBillProp(APIObjectType.ApiObj_User,UserID);  
+        Object[] billProp = (Object[])Serv.APIGetBillProp(APIObjectType.APIObject_User,UserID);  
 		string Currency = (string)UserState[28];
 		
         UserIDTitle.Text = Resources.lorvonor.UserDefault_UserIDTitle;
@@ -341,7 +341,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
         btnThisMonth.Text = Resources.lorvonor.Form_btnThisMonthTitle;
         btnLastMonth.Text = Resources.lorvonor.Form_btnLastMonthTitle;
 
-        bool viewAllSess = (bool)Serv.APIGetAttr(APIObjectType.ApiObj_BillCommon, "", "BillCommon_ViewAllUserSess");
+        bool viewAllSess = (bool)Serv.APIGetAttr(APIObjectType.APIObject_BillingRoot, "", "BillCommon_ViewAllUserSess");
         if (viewAllSess == false)
         {
             DateTime dts = DateTime.Parse(txbFDateStart.Text);

@@ -22,7 +22,7 @@ public partial class Admin_Users : System.Web.UI.Page
                                                         + " - \"" + TIIdentity.Current.LoginName + "\"";
 
         string curUseGUID;
-        if ((Serv != null) && (TIIdentity.Current.AdminLevel != TIIdentity.AdminLevels.NoAccess))
+        if ((Serv != null) && (TIIdentity.Current.AdminLevel != TIIdentity.AdminLevels.None))
         {
             lblNoInfo.Visible = false;
             ChAbonTitle.Text = Resources.lorvonor.Form_AbonChooseTitle;
@@ -39,7 +39,7 @@ public partial class Admin_Users : System.Web.UI.Page
                 string uGroupGUID;
                 if (curUseGUID != null)
                 {
-                    uGroupGUID = (string)Serv.APIGetAttr(APIObjectType.otUser, curUseGUID, "User_Group");
+                    uGroupGUID = (string)Serv.APIGetAttr(APIObjectType.APIObject_User, curUseGUID, "User_Group");
                     if (uGroupGUID == "{00000000-0000-0000-0000-000000000000}") uGroupGUID = "";
                     ddlUserGroup.SelectedValue = uGroupGUID;
                     FormUserList(uGroupGUID);
@@ -76,7 +76,7 @@ public partial class Admin_Users : System.Web.UI.Page
     private void FormUserGroupList()
     {
         ddlUserGroup.Items.Clear();
-        string gList = (string)Serv.APIGetListXML(APIListType.atUserGroups, null, null, 0);
+        string gList = (string)Serv.APIGetListXML(APIListType.APIList_UserGroup, null, null, 0);
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(gList);
         XmlNodeList groups = doc.GetElementsByTagName("UserGroupItem");
@@ -92,7 +92,7 @@ public partial class Admin_Users : System.Web.UI.Page
     private void FormUserList(string GrGUID)
     {
         ddlFChAbon.Items.Clear();
-        object[] objArr = (object[])Serv.APIGetBillProp(APIObjectType.otUser, GrGUID);
+        object[] objArr = (object[])Serv.APIGetBillProp(APIObjectType.APIObject_User, GrGUID);
         if (objArr != null)
         {
             for (int i = 0; i < objArr.GetUpperBound(0) + 1; i++)
@@ -114,13 +114,13 @@ public partial class Admin_Users : System.Web.UI.Page
     private void BindUserInfo()
     {
         object[] tState = (object[])Serv.APIGetUserState(UserID), uAttr;
-        uAttr = (object[])Serv.APIGetAttr(APIObjectType.otUser, UserID, new string[] {"User_LogonName", "User_IPAddr", "User_IPAddr2", 
+        uAttr = (object[])Serv.APIGetAttr(APIObjectType.APIObject_User, UserID, new string[] {"User_LogonName", "User_IPAddr", "User_IPAddr2", 
                                                                                       "User_MAC","User_EMail", "User_EMailArr", "User_Date2",
                                                                                       "User_AccessTime", "User_ServiceMask",
                                                                                       "User_InBandwidth", "User_OutBandwidth", "User_Admin", 
                                                                                       "User_MessPopup", "User_MessPopupSend", "User_GroupName",
                                                                                       "User_DisplayName"});
-        object[] GrArr = (object[])Serv.APIGetBillProp(APIObjectType.otUser, UserID);
+        object[] GrArr = (object[])Serv.APIGetBillProp(APIObjectType.APIObject_User, UserID);
 
         double tsCUT, tsCCT, tsPUTT, tsPECTH, tsCECTD, tsCTT1, tsCTT2;
         bool tsTEXT;

@@ -26,7 +26,7 @@ public partial class User_Default : System.Web.UI.Page
             //  получить текущее состояние пользователя
             object[] UserState = (object[])Serv.APIGetUserState(UserGUID);
             // статрибуты пользователя
-            object[] UserAttrs = (object[])Serv.APIGetAttr(APIObjectType.otUser,
+            object[] UserAttrs = (object[])Serv.APIGetAttr(APIObjectType.APIObject_User,
                 UserGUID,
                 new string[] {
                 "User_LogonName",
@@ -47,7 +47,7 @@ public partial class User_Default : System.Web.UI.Page
             );
 
             // получить состояние биллинга для пользователя
-            object[] UserBill = (object[])Serv.APIGetBillProp(APIObjectType.otUser, UserGUID);
+            object[] UserBill = (object[])Serv.APIGetBillProp(APIObjectType.APIObject_User, UserGUID);
 
             String CurName = (string)UserState[28];
 
@@ -351,7 +351,7 @@ public partial class User_Default : System.Web.UI.Page
             {  //пользователь не авторизован
                 lblNoInfo.Text = Resources.lorvonor.NoInfo_NeedAuth;
             }
-            else if (TIIdentity.Current.AdminLevel == TIIdentity.AdminLevels.alRead)
+            else if (TIIdentity.Current.AdminLevel == TIIdentity.AdminLevels.None)
             {  //пользователь не имеет прав на просмотр 
                 lblNoInfo.Text = Resources.lorvonor.NoInfo_NoData;
             }

@@ -26,7 +26,7 @@ public partial class User_Proxy : System.Web.UI.Page
             //  получить текущее состояние пользователя
             Object[] UserState = (Object[])Serv.APIGetUserState(UserID);
             // статрибуты пользователя
-            Object[] UserAttrs = (Object[])Serv.APIGetAttr(APIObjectType.otUser,
+            Object[] UserAttrs = (Object[])Serv.APIGetAttr(APIObjectType.APIObject_User,
                                                             UserID,
                                                             new string[] { "User_ServiceMask" });
 
@@ -75,7 +75,7 @@ public partial class User_Proxy : System.Web.UI.Page
             {  //пользователь не авторизован
                 lblNoInfo.Text = Resources.lorvonor.NoInfo_NeedAuth;
             }
-            else if (TIIdentity.Current.AdminLevel == TIIdentity.AdminLevels.alRead)
+            else if (TIIdentity.Current.AdminLevel == TIIdentity.AdminLevels.None)
             {  //пользователь не имеет прав на просмотр 
                 lblNoInfo.Text = Resources.lorvonor.NoInfo_NoData;
             }

@@ -24,7 +24,7 @@ using TrafInsp;
             if ((Serv != null) && TIIdentity.Current.IsTIUser())
             {
                 object[] UserState = (object[])(Serv.APIGetUserState(UserID));
-                object[] Mask = (object[])(Serv.APIGetAttr(TrafInsp.APIObjectType.otUser, UserID, new string[]{"User_ServiceMask"}));
+                object[] Mask = (object[])(Serv.APIGetAttr(TrafInsp.APIObjectType.APIObject_User, UserID, new string[]{"User_ServiceMask"}));
                 
                 UserCurr = (string)(UserState[28]);
 
@@ -59,7 +59,7 @@ using TrafInsp;
                 }
 
                 // Проверить, что юзерам разрешено смотреть все сессии
-                bool userSelectSessions = (bool)(Serv.APIGetAttr(APIObjectType.otObjectServer, "", "BillCommon_ViewAllUserSess"));
+                bool userSelectSessions = (bool)(Serv.APIGetAttr(APIObjectType.APIObject_BillingRoot, "", "BillCommon_ViewAllUserSess"));
                 if (!userSelectSessions)
                 {
                     // Только свои сессии разрешено смотреть
@@ -89,7 +89,7 @@ using TrafInsp;
                 }
                 else
                 {
-                    if (TIIdentity.Current.AdminLevel == TIIdentity.AdminLevels.View)
+                    if (TIIdentity.Current.AdminLevel == TIIdentity.AdminLevels.None)
                     {
                         lblNoInfo.Text = Resources.lorvonor.NoInfo_NoData;
                     }
