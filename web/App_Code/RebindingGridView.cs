@@ -1,0 +1,18 @@
+using System.Web.UI.WebControls;
+
+namespace LorvoNor
+{
+    /// <summary>
+    /// GridView that takes the current data of its data source at each binding. Mono's GridView keeps
+    /// the view of its first binding in a request, so a page that binds again after changing the
+    /// XmlDataSource's Data (a button after Page_Load) would show the old rows. web.config maps asp:GridView here.
+    /// </summary>
+    public class RebindingGridView : GridView
+    {
+        protected override void PerformSelect()
+        {
+            OnDataPropertyChanged();
+            base.PerformSelect();
+        }
+    }
+}
