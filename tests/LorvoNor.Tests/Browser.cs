@@ -89,20 +89,17 @@ public sealed class Browser
     /// <summary>The rows of a grid, each a list of its cells' text, header and footer included.</summary>
     public List<string[]> Rows(string gridId)
     {
-        var table = Regex.Match(Html, "<table[^>]*id=\"(\\w+_)?" + gridId + "\"[^>]*>(.*?)</table>", RegexOptions.Singleline);
-        if (!table.Success) return new List<string[]>();
-        string body = Regex.Replace(table.Groups[2].Value, "<caption.*?</caption>", "", RegexOptions.Singleline);
-        return Regex.Matches(body, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline)
-            .Select(r => Regex.Matches(r.Groups[1].Value, "<t[dh][^>]*>(.*?)</t[dh]>", RegexOptions.Singleline)
-                .Select(c => Clean(c.Groups[1].Value)).ToArray())
+        return RowsHtml(gridId)
+            .Select(r => Regex.Matches(r, "<t[dh][^>]*>(.*?)</t[dh]>", RegexOptions.Singleline).Select(c => Clean(c.Groups[1].Value)).ToArray())
             .ToList();
     }
 
-    /// <summary>The raw HTML of a grid's rows (for links and attributes), header included.</summary>
+    /// <summary>The raw HTML of a grid's rows (for links and attributes), header and footer included.</summary>
     public List<string> RowsHtml(string gridId)
     {
         var table = Regex.Match(Html, "<table[^>]*id=\"(\\w+_)?" + gridId + "\"[^>]*>(.*?)</table>", RegexOptions.Singleline);
-        return Regex.Matches(table.Groups[2].Value, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Select(r => r.Groups[1].Value).ToList();
+        string body = Regex.Replace(table.Groups[2].Value, "<caption.*?</caption>", "", RegexOptions.Singleline);
+        return Regex.Matches(body, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Select(r => r.Groups[1].Value).ToList();
     }
 
     private Match Element(string id)

@@ -89,7 +89,7 @@ public class CommonTests
     {
         var b = site.Browser("admin", "admin1", followRedirects: false);
         b.Get("Admin/Users.aspx");
-        b.Click("btnChoose", ("ddlUserGroup", "{0C2E9B7A-5D31-4F60-8E2A-00000000000A}"), ("ddlFChAbon", "{6F1C2A10-0B1D-4C3E-9A51-000000000002}"));
+        b.Click("btnChoose", ("ddlUserGroup", SiteFixture.Office), ("ddlFChAbon", SiteFixture.Sidorova));
         Assert.Equal("Сидорова Анна", b.Get("Admin/Users.aspx").Text("UserIdDisplayName"));
 
         b.Get("Logoff.aspx?Redirect=User/Proxy.aspx");

@@ -8,6 +8,12 @@ namespace LorvoNor.Tests;
 /// <summary>Starts the site with README's start command on a free port, and stops what it started.</summary>
 public sealed class SiteFixture : IDisposable
 {
+    public const string Office = "{0C2E9B7A-5D31-4F60-8E2A-00000000000A}";
+    public const string Branch = "{0C2E9B7A-5D31-4F60-8E2A-00000000000B}";
+    public const string Petrov = "{6F1C2A10-0B1D-4C3E-9A51-000000000001}";
+    public const string Sidorova = "{6F1C2A10-0B1D-4C3E-9A51-000000000002}";
+    public const string Kuznetsov = "{6F1C2A10-0B1D-4C3E-9A51-000000000003}";
+
     public readonly string Root;
     public readonly string BaseUrl;
     private readonly Process site;
@@ -49,7 +55,7 @@ public sealed class SiteFixture : IDisposable
 
     public Browser Browser(string login = null, string password = null, string language = null, bool followRedirects = true)
     {
-        return new Browser(BaseUrl, login, password, language, followRedirects);
+        return new Browser(BaseUrl, login, password, language ?? "en-US", followRedirects);
     }
 
     public void Dispose()

@@ -63,12 +63,12 @@ using TrafInsp;
                 if (!userSelectSessions)
                 {
                     // Только свои сессии разрешено смотреть
-                    DateTime dStart = DateTime.Parse(txbFDateStart.Text);
-                    if (dStart < ts)
+                    // Даты, которые не разбираются, остаются валидаторам формы
+                    DateTime dStart, dEnd;
+                    if (DateTime.TryParse(txbFDateStart.Text, out dStart) && DateTime.TryParse(txbFDateEnd.Text, out dEnd) && dStart < ts)
                     {
                         // начало периода слишком рано
                         dStart = ts;
-                        DateTime dEnd = DateTime.Parse(txbFDateEnd.Text);
                         if (dStart >= dEnd) dEnd = dStart.AddDays(1);
                         txbFDateStart.Text = dStart.ToString("d");
                         txbFDateEnd.Text = dEnd.ToString("d");
