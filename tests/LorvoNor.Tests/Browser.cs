@@ -10,6 +10,7 @@ public sealed class Browser
 {
     private readonly HttpClient http;
     private readonly Uri baseUrl;
+    private readonly bool followRedirects;
 
     public HttpResponseMessage Response { get; private set; }
     public Uri Url { get; private set; }
@@ -18,7 +19,9 @@ public sealed class Browser
     public Browser(string baseUrl, string login, string password, string language, bool followRedirects)
     {
         this.baseUrl = new Uri(baseUrl);
-        var handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = followRedirects };
+        this.followRedirects = followRedirects;
+        // redirects are followed here, as a browser does, with the credentials (HttpClient would drop them)
+        var handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false };
         http = new HttpClient(handler) { Timeout = TimeSpan.FromMinutes(3) };
         if (login != null)
             http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic",
@@ -180,6 +183,8 @@ public sealed class Browser
         Response = http.Send(request);
         Url = Response.RequestMessage.RequestUri;
         Html = Response.Content.ReadAsStringAsync().Result;
+        if (followRedirects && Response.Headers.Location != null)
+            return Send(new HttpRequestMessage(HttpMethod.Get, new Uri(Url, Response.Headers.Location)));
         return this;
     }
 }
