@@ -7,7 +7,6 @@ using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Web.Hosting;
 using System.Xml;
 
@@ -59,21 +58,18 @@ namespace TrafInsp
 
         #region Records
 
-        private XmlElement FindUser(string GUID)
+        /// <returns>The record at this path whose GUID is this one, in any case, or null</returns>
+        private XmlElement Find(string path, string GUID)
         {
-            foreach (XmlElement user in data.SelectNodes("/TrafInsp/Users/User"))
-                if (string.Equals(user.GetAttribute("GUID"), GUID, StringComparison.OrdinalIgnoreCase))
-                    return user;
+            foreach (XmlElement record in data.SelectNodes(path))
+                if (string.Equals(record.GetAttribute("GUID"), GUID, StringComparison.OrdinalIgnoreCase))
+                    return record;
             return null;
         }
 
-        private XmlElement FindGroup(string GUID)
-        {
-            foreach (XmlElement group in data.SelectNodes("/TrafInsp/Groups/Group"))
-                if (string.Equals(group.GetAttribute("GUID"), GUID, StringComparison.OrdinalIgnoreCase))
-                    return group;
-            return null;
-        }
+        private XmlElement FindUser(string GUID) { return Find("/TrafInsp/Users/User", GUID); }
+
+        private XmlElement FindGroup(string GUID) { return Find("/TrafInsp/Groups/Group", GUID); }
 
         /// <returns>The typed value of a stored value element, its type given by its attribute t</returns>
         private static object Typed(XmlElement v)
@@ -183,8 +179,8 @@ namespace TrafInsp
         private List<XmlElement> TrafficRows(List<XmlElement> rows, int grouping)
         {
             List<XmlElement> summed = new List<XmlElement>();
-            foreach (var g in rows.GroupBy(r => grouping == 2 ? RowTime(r, "UserLog_Time").ToString("yyyy-MM-dd HH:00:00", Inv)
-                                                             : RowTime(r, "UserLog_Time").ToString("yyyy-MM-dd 00:00:00", Inv)))
+            string period = grouping == 2 ? "yyyy-MM-dd HH:00:00" : "yyyy-MM-dd 00:00:00";
+            foreach (var g in rows.GroupBy(r => RowTime(r, "UserLog_Time").ToString(period, Inv)))
             {
                 XmlElement sum = (XmlElement)g.First().Clone();
                 sum.SetAttribute("UserLog_Time", g.Key);
@@ -224,11 +220,6 @@ namespace TrafInsp
 
         public object APIGetAttr(APIObjectType ObjType, string GUID, object Names)
         {
-            lock (data) return GetAttr(ObjType, GUID, Names);
-        }
-
-        private object GetAttr(APIObjectType ObjType, string GUID, object Names)
-        {
             Func<string, object> get;
             if (ObjType == APIObjectType.APIObject_User)
             {
@@ -243,16 +234,16 @@ namespace TrafInsp
             }
 
             string[] names = Names as string[];
-            if (names == null) return get((string)Names);
-            return names.Select(get).ToArray();
+            lock (data) return names == null ? get((string)Names) : names.Select(get).ToArray();
         }
 
         public object APIGetBillProp(APIObjectType ObjType, string GUID)
         {
-            lock (data) return GetBillProp(GUID);
+            lock (data) return BillProp(GUID);
         }
 
-        private object GetBillProp(string GUID)
+        /// <returns>For a user, his effective tariff; for a group, its users; for "", all users</returns>
+        private object BillProp(string GUID)
         {
             XmlElement user = FindUser(GUID);
             if (user != null)
