@@ -170,6 +170,33 @@ public class AdminPagesTests
     }
 
     [Fact]
+    public void ReportFormsRefuseEmptyAndMalformedDatesKeepingTheClient()
+    {
+        foreach (var page in new[] { "Admin/Proxy.aspx", "Admin/Traffic.aspx" })
+        {
+            var b = Admin().Get(page);
+            string button = page == "Admin/Proxy.aspx" ? "btnProxyStatShow" : "btnTrafStatShow";
+            string grid = page == "Admin/Proxy.aspx" ? "gvRepProxy" : "gvRepTraf";
+            string client = page == "Admin/Proxy.aspx" ? "DisplayName" : "UserIdDisplayName";
+
+            b.Click(button, ("txbFDateStart", ""), ("txbFDateEnd", "10.12.2026"));
+            Assert.Equal(HttpStatusCode.OK, b.Response.StatusCode);
+            Assert.Equal("*", b.Text("valFromDate1"));
+            Assert.Equal("Петров Пётр", b.Text(client));
+            Assert.Empty(b.Rows(grid));
+
+            b.Click(button, ("txbFDateStart", "07.12.2026"), ("txbFDateEnd", "31.02.2026"));
+            Assert.Equal(HttpStatusCode.OK, b.Response.StatusCode);
+            Assert.Equal("Неверная дата", b.Text("valToDate2"));
+            Assert.Equal(SiteFixture.Petrov, b.Value("ddlFChAbon"));
+            Assert.Empty(b.Rows(grid));
+
+            b.Click(button, ("txbFDateStart", "07.12.2026"), ("txbFDateEnd", "10.12.2026"));
+            Assert.Contains(b.Rows(grid), row => row[0].StartsWith("08.12.26"));
+        }
+    }
+
+    [Fact]
     public void AdminPagesShowNoInfoToEverybodyElse()
     {
         foreach (var page in new[] { "Admin/Default.aspx", "Admin/Users.aspx", "Admin/Proxy.aspx", "Admin/Traffic.aspx" })

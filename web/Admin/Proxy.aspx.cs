@@ -102,8 +102,10 @@ public partial class Admin_Proxy : System.Web.UI.Page
             {
                 // Fill UserInfo
                 BindUserInfo();
-                // Show HTTP report
-                ShowRep();
+                // Show HTTP report; dates that do not parse are left to the form's validators
+                DateTime dStart, dEnd;
+                if (DateTime.TryParse(this.txbFDateStart.Text, out dStart) && DateTime.TryParse(this.txbFDateEnd.Text, out dEnd))
+                    ShowRep();
             }
             
             ProxyFormTitle.Text = Resources.lorvonor.Form_ProxyFormTitle;

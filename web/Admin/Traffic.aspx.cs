@@ -77,7 +77,10 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 			if (UserID != "" && UserID != null)
 			{
 				BindUserInfo();
-				ShowRep();
+				// Даты, которые не разбираются, остаются валидаторам формы
+				DateTime dStart, dEnd;
+				if (DateTime.TryParse(txbFDateStart.Text, out dStart) && DateTime.TryParse(txbFDateEnd.Text, out dEnd))
+					ShowRep();
 			}
         }
         else
@@ -344,12 +347,11 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
         bool viewAllSess = (bool)Serv.APIGetAttr(APIObjectType.APIObject_BillingRoot, "", "BillCommon_ViewAllUserSess");
         if (viewAllSess == false)
         {
-            DateTime dts = DateTime.Parse(txbFDateStart.Text);
+            DateTime dts, dte;
             
-            if (dts < dv)
+            if (DateTime.TryParse(txbFDateStart.Text, out dts) && DateTime.TryParse(txbFDateEnd.Text, out dte) && dts < dv)
             {
                 dts = dv;
-                DateTime dte = DateTime.Parse(txbFDateEnd.Text);
                 if (dts >= dte)
                     dte = dts.AddDays(1);
                     
