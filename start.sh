@@ -47,7 +47,7 @@ NGINX
 
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT INT TERM
-fastcgi-mono-server4 /applications=/lorvonor:"$root/web" /socket=unix /filename="$run/fastcgi.sock" \
+TMPDIR="$run/tmp" fastcgi-mono-server4 /applications=/lorvonor:"$root/web" /socket=unix /filename="$run/fastcgi.sock" \
   /loglevels=Standard /logfile="$run/fastcgi.log" &
 pids+=($!)
 while [ ! -S "$run/fastcgi.sock" ]; do sleep 0.2; done
