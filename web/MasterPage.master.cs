@@ -22,9 +22,9 @@ public partial class MasterPage : System.Web.UI.MasterPage
     ServerTime.Text = Resources.lorvonor.Master_TimeLabel + DateTime.Now.GetDateTimeFormats('F')[0];
     CopyRight.Text = Resources.lorvonor.CopyRight;
 
-    String VirtualPath = System.Web.Hosting.HostingEnvironment.ApplicationVirtualPath.ToLower();
+    String VirtualPath = System.Web.Hosting.HostingEnvironment.ApplicationVirtualPath.ToLower().TrimEnd('/');
     pageName = Request.ServerVariables["PATH_INFO"];
-    if (pageName.StartsWith(VirtualPath)) pageName = pageName.Remove(0, VirtualPath.Length);
+    if (pageName.ToLower().StartsWith(VirtualPath)) pageName = pageName.Remove(0, VirtualPath.Length);
 
     // Read Pages structure and validate against Pages.xsd schema
     String PhysPath = System.Web.Hosting.HostingEnvironment.ApplicationPhysicalPath;
@@ -39,6 +39,7 @@ public partial class MasterPage : System.Web.UI.MasterPage
       
       xmlPages = new XmlDocument();
       xmlPages.Load(vDoc);
+      vDoc.Close();
       
       ValidationEventHandler veh = new ValidationEventHandler(ValidationEventHandler);
       xmlPages.Validate(veh);

@@ -16,7 +16,7 @@ public partial class WebAg : System.Web.UI.Page
       // If user request a page in T&I Agent start the program 
       // return back to the page that start or display the error
       vJavaScsript.Append("win = window.open" +
-                          "('/user/tiagent.xml?Request=0&amp;RespAll=1&amp;RespHint=1', '_blank'," +
+                          "('/user/tiagent.xml?Request=0&RespAll=1&RespHint=1', '_blank'," +
                           " 'resizable=yes,scrollbars=yes,status=no,toolbar=no,directories=no,"  +
                           "menubar=no,width=450,height=250,left=100,top=100');" + 
                           "   if (!win) alert('" + Resources.lorvonor.Form_PopupBlockedMes + "');" +

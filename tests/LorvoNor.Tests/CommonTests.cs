@@ -79,6 +79,11 @@ public class CommonTests
         var en = site.Browser("petrov", "petrov1", "en-US").Get("Default.aspx");
         Assert.Contains(new CultureInfo("en-US").DateTimeFormat.GetMonthName(month), en.Text("ServerTime"));
 
+        // a quality weight is no part of the language; an unknown language gives the default culture
+        var weighted = site.Browser("petrov", "petrov1", "de;q=0.9").Get("Default.aspx");
+        Assert.Contains(new CultureInfo("de-DE").DateTimeFormat.GetMonthName(month), weighted.Text("ServerTime"));
+        Assert.Equal(HttpStatusCode.OK, site.Browser("petrov", "petrov1", "xx-yy").Get("Default.aspx").Response.StatusCode);
+
         // dates are written dd.MM.yyyy whatever the language
         var proxy = site.Browser("petrov", "petrov1", "en-US").Get("User/Proxy.aspx");
         Assert.Equal(DateTime.Now.ToString("dd.MM.yyyy"), proxy.Value("txbFDateStart"));
@@ -108,7 +113,7 @@ public class CommonTests
     public void WebAgOpensTheAgentAndReturnsToTheRootPage()
     {
         var b = site.Browser("petrov", "petrov1").Get("WebAg.aspx");
-        Assert.Contains("window.open('/user/tiagent.xml?Request=0", b.Html);
+        Assert.Contains("window.open('/user/tiagent.xml?Request=0&RespAll=1&RespHint=1'", b.Html);
         Assert.Contains("alert('Браузер заблокировал всплывающее окно агента.", b.Html);
         Assert.Contains("location.href.substring(0, loc_len - 10) + 'Default.aspx'", b.Html);
     }

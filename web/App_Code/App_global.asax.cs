@@ -57,8 +57,10 @@ namespace ASP
         {
             if (Request.UserLanguages != null && Request.UserLanguages.Length > 0)
             {
-                // get first Language in Browser Languages
-                var ci = CultureInfo.CreateSpecificCulture(Request.UserLanguages[0]);
+                // get first Language in Browser Languages, without its quality weight; an unknown one gives the default Culture
+                CultureInfo ci;
+                try { ci = CultureInfo.CreateSpecificCulture(Request.UserLanguages[0].Split(';')[0]); }
+                catch (ArgumentException) { ci = new CultureInfo(Thread.CurrentThread.CurrentCulture.Name); }
 
                 ci.NumberFormat.NumberDecimalSeparator = ".";
                 ci.DateTimeFormat.DateSeparator = ".";
