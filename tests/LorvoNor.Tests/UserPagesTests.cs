@@ -130,6 +130,10 @@ public class UserPagesTests
         var rows = b.Rows("gvRepBilling");
         Assert.Contains("От - 06.12.26 00:00:00", rows[7][3]);
         Assert.Equal("", rows[6][9]);   // a note not begun with "!" stays hidden
+
+        var hourly = site.Browser("sidorova", "sidorova1").Get("User/billing.aspx");
+        hourly.Click("btnAllShow", ("txbFDateStart", "01.12.2026"), ("txbFDateEnd", "03.12.2026"));
+        Assert.Equal(new[] { "-45.25 руб.", "15.00 руб." }, new[] { hourly.Rows("gvRepBilling")[1][4], hourly.Rows("gvRepBilling")[1][8] });
     }
 
     [Fact]

@@ -53,8 +53,6 @@ using TrafInsp;
                         DateTime date2 = DateTime.Now.AddDays(1);
                         txbFDateEnd.Text = date2.ToString("d");
                         hfRepType.Value = "Pay";
-                        //Выполняем начальный запрос только для своих по умолчанию
-                        ShowRep();
                     }
                 }
 
@@ -73,6 +71,12 @@ using TrafInsp;
                         txbFDateStart.Text = dStart.ToString("d");
                         txbFDateEnd.Text = dEnd.ToString("d");
                     }
+                }
+
+                if (!Page.IsPostBack)
+                {
+                    //Выполняем начальный запрос только для своих по умолчанию
+                    ShowRep();
                 }
 
                 //Таблица ошибок пользовательской формы
@@ -465,7 +469,7 @@ using TrafInsp;
                     double dPriceTime = double.Parse(sPriceTime);
                     if (dPriceTime > 0)
                     {
-                        lblPriceTime.Text = dBallN.ToString(Resources.lorvonor.CurFormatString) + " " + UserCurr;
+                        lblPriceTime.Text = dPriceTime.ToString(Resources.lorvonor.CurFormatString) + " " + UserCurr;
                         e.Row.Cells[8].Controls.Add(lblPriceTime);
                     }
 
