@@ -108,6 +108,15 @@ public class AdminPagesTests
 
         b.Click("btnProxyStatShow", ("txbFDateStart", "09.12.2026"), ("txbFDateEnd", "10.12.2026"));
         Assert.Empty(b.Rows("gvRepProxy").Skip(1));
+
+        // choosing again, with a client already chosen, reports the new one
+        b.Click("btnChoose", ("ddlFChAbon", SiteFixture.Petrov));
+        Assert.Equal("09.12.26 14:02:11", b.Rows("gvRepProxy").Skip(1).Single()[0]);
+
+        // markup in a request is shown as text
+        b.Click("btnChoose", ("ddlFChAbon", SiteFixture.Sidorova));
+        b.Click("btnProxyStatShow", ("txbFDateStart", "10.12.2026"), ("txbFDateEnd", "11.12.2026"));
+        Assert.Contains(">http://shop.example.ru/search?q=&lt;b&gt;sale&lt;/b&gt;</a>", b.RowsHtml("gvRepProxy")[1]);
     }
 
     [Fact]
@@ -167,6 +176,16 @@ public class AdminPagesTests
         Assert.Null(b.Text("InReceiveProxyTitle"));           // no proxy in his service mask
         Assert.NotNull(b.Text("InReceiveSMTPTitle"));         // the server's SMTP port is set
         Assert.Contains("colspan='10' class='lgrtit'", b.Html);  // the cache column is hidden
+
+        // choosing again, with a client already chosen, reports the new one
+        b.Click("btnChoose", ("ddlFChAbon", SiteFixture.Petrov));
+        Assert.Equal("Петров Пётр", b.Text("UserIdDisplayName"));
+        Assert.Equal(new[] { "07.12.26", "08.12.26", "09.12.26", "Итого" }, b.Rows("gvRepTraf").Skip(1).Select(r => r[0]));
+
+        // markup in a connection's host is shown as text
+        b.Click("btnChoose", ("ddlFChAbon", SiteFixture.Sidorova));
+        b.PostBack("ctl00$MainContent$gvRepTraf$ctl02$btnNetStatRx");
+        Assert.Contains(">&lt;b&gt;shop&lt;/b&gt;.example.ru:80</a>", b.RowsHtml("gvRepNetStat")[1]);
     }
 
     [Fact]

@@ -65,9 +65,10 @@ public partial class Admin_Proxy : System.Web.UI.Page
 
                 // Look for Report URL params
                 string sRepDate = Request.QueryString["RepDate"];
-                if (sRepDate != null)
+                DateTime dRep;
+                if (sRepDate != null && DateTime.TryParse(sRepDate, out dRep))
                 {
-                    DateTime dt = DateTime.Parse(sRepDate);
+                    DateTime dt = dRep;
                     this.txbFDateStart.Text = dt.ToString("d");
                     DateTime dt1 = dt.AddDays(1);
                     this.txbFDateEnd.Text = dt1.ToString("d");
@@ -266,7 +267,7 @@ public partial class Admin_Proxy : System.Web.UI.Page
             datHyperLinkURL += relURIfit;
             // Creating hyperlink
             HyperLink hlink = new HyperLink();
-            hlink.Text = datHyperLinkURL;
+            hlink.Text = HttpUtility.HtmlEncode(datHyperLinkURL);
             hlink.ToolTip = URL;
             hlink.NavigateUrl = URL;
             hlink.Target = "_blank";
@@ -332,6 +333,7 @@ public partial class Admin_Proxy : System.Web.UI.Page
             Session["ClientGUID"] = ClUID;
             UserID = ClUID;
             BindUserInfo();
+            ShowRep();
         }
     }
 

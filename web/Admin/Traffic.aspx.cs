@@ -834,7 +834,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
             string shortUrl = (string)DataBinder.Eval(e.Row.DataItem, "HostInfo");
             
             HyperLink hl = new HyperLink();
-            hl.Text = shortUrl;
+            hl.Text = HttpUtility.HtmlEncode(shortUrl);
             hl.NavigateUrl = host;
             hl.Target = "_blank";
             e.Row.Cells[1].Controls.Add(hl);
@@ -896,6 +896,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 			Session["ClientGUID"] = s;
 			UserID = s;
 			BindUserInfo();
+			ShowRep();
 		}
 	}
 }
