@@ -133,7 +133,8 @@ public class UserPagesTests
 
         var hourly = site.Browser("sidorova", "sidorova1").Get("User/billing.aspx");
         hourly.Click("btnAllShow", ("txbFDateStart", "01.12.2026"), ("txbFDateEnd", "03.12.2026"));
-        Assert.Equal(new[] { "-45.25 руб.", "15.00 руб." }, new[] { hourly.Rows("gvRepBilling")[1][4], hourly.Rows("gvRepBilling")[1][8] });
+        var hourlyRow = hourly.Rows("gvRepBilling")[1];
+        Assert.Equal(new[] { "-45.25 руб.", "15.00 руб." }, new[] { hourlyRow[4], hourlyRow[8] });
     }
 
     [Fact]
