@@ -16,12 +16,10 @@ public partial class Admin_Users : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        Page mp;
-        mp = this.Master.Page;
-        mp.Title = TIIdentity.Current.TIServerName + " - " + Resources.lorvonor.MasterMenu_AdminUsers
+        this.Master.Page.Title = TIIdentity.Current.TIServerName + " - " + Resources.lorvonor.MasterMenu_AdminUsers
                                                         + " - \"" + TIIdentity.Current.LoginName + "\"";
 
-        string curUseGUID;
+        string clientGUID;
         if ((Serv != null) && (TIIdentity.Current.AdminLevel != TIIdentity.AdminLevels.None))
         {
             lblNoInfo.Visible = false;
@@ -31,20 +29,20 @@ public partial class Admin_Users : System.Web.UI.Page
             btnChoose.Text = Resources.lorvonor.Form_btnSelectTitle;
             valFChAbon.ErrorMessage = "<br/>" + Resources.lorvonor.Form_ChAbonError;
 
-            curUseGUID = (string)Session["ClientGUID"];
+            clientGUID = (string)Session["ClientGUID"];
             if (!Page.IsPostBack)
             {
                 if (ddlUserGroup.Items.Capacity == 0) FormUserGroupList();
 
                 string uGroupGUID;
-                if (curUseGUID != null)
+                if (clientGUID != null)
                 {
-                    uGroupGUID = (string)Serv.APIGetAttr(APIObjectType.APIObject_User, curUseGUID, "User_Group");
+                    uGroupGUID = (string)Serv.APIGetAttr(APIObjectType.APIObject_User, clientGUID, "User_Group");
                     if (uGroupGUID == "{00000000-0000-0000-0000-000000000000}") uGroupGUID = "";
                     ddlUserGroup.SelectedValue = uGroupGUID;
                     FormUserList(uGroupGUID);
-                    ddlFChAbon.SelectedValue = curUseGUID;
-                    UserID = curUseGUID;
+                    ddlFChAbon.SelectedValue = clientGUID;
+                    UserID = clientGUID;
                 }
                 else
                 {
@@ -54,7 +52,7 @@ public partial class Admin_Users : System.Web.UI.Page
             }
             else
             {
-                if (curUseGUID != null) UserID = curUseGUID;
+                if (clientGUID != null) UserID = clientGUID;
                 else UserID = ddlFChAbon.SelectedValue;
             }
             if ((UserID != "") && (UserID != null)) BindUserInfo();
@@ -113,17 +111,17 @@ public partial class Admin_Users : System.Web.UI.Page
     }
     private void BindUserInfo()
     {
-        object[] tState = (object[])Serv.APIGetUserState(UserID), uAttr;
-        uAttr = (object[])Serv.APIGetAttr(APIObjectType.APIObject_User, UserID, new string[] {"User_LogonName", "User_IPAddr", "User_IPAddr2", 
+        object[] tState = (object[])Serv.APIGetUserState(UserID);
+        object[] uAttr = (object[])Serv.APIGetAttr(APIObjectType.APIObject_User, UserID, new string[] {"User_LogonName", "User_IPAddr", "User_IPAddr2", 
                                                                                       "User_MAC","User_EMail", "User_EMailArr", "User_Date2",
                                                                                       "User_AccessTime", "User_ServiceMask",
                                                                                       "User_InBandwidth", "User_OutBandwidth", "User_Admin", 
                                                                                       "User_MessPopup", "User_MessPopupSend", "User_GroupName",
                                                                                       "User_DisplayName"});
-        object[] GrArr = (object[])Serv.APIGetBillProp(APIObjectType.APIObject_User, UserID);
+        object[] billProp = (object[])Serv.APIGetBillProp(APIObjectType.APIObject_User, UserID);
 
-        double tsCUT, tsCCT, tsPUTT, tsPECTH, tsCECTD, tsCTT1, tsCTT2;
-        bool tsTEXT;
+        double trafIncLeft, cash, trafTotal, timeCost, trafCost, totalCost, balance;
+        bool isDays;
         string uCurr = (string)tState[28];
 
         TarifTitle.Text = Resources.lorvonor.UserDefault_TarifTitle;
@@ -138,15 +136,15 @@ public partial class Admin_Users : System.Web.UI.Page
         else tblrowGroupName.Visible = false;
 
         
-        double bcost = (double)GrArr[5];
+        double bcost = (double)billProp[5];
 
         if (bcost > 0)
         {
             TarifBillType.Text = Resources.lorvonor.UserDefault_TarifBillType;
-            TarifTypeInfo.Text = LorvoNor.PubFunc.BillTypeAsStr((int)(GrArr[4]));
+            TarifTypeInfo.Text = LorvoNor.PubFunc.BillTypeAsStr((int)(billProp[4]));
             tblrowBillType.Visible = true;
 
-            double inTraf = (double)(GrArr[6]);
+            double inTraf = (double)(billProp[6]);
             if (inTraf > 0)
             {
                 double usTotTraf = (double)(tState[30]);
@@ -163,16 +161,16 @@ public partial class Admin_Users : System.Web.UI.Page
                 {
                     TrafIncTab2v.Text = usTotTraf.ToString(Resources.lorvonor.MbFormatString) +
                                         " " + Resources.lorvonor.Tarif_Mb;
-                    tsCUT = inTraf - usTotTraf;
-                    TrafIncTab3v.Text = tsCUT.ToString(Resources.lorvonor.MbFormatString) +
+                    trafIncLeft = inTraf - usTotTraf;
+                    TrafIncTab3v.Text = trafIncLeft.ToString(Resources.lorvonor.MbFormatString) +
                                         " " + Resources.lorvonor.Tarif_Mb;
                 }
                 else
                 {
                     TrafIncTab2v.Text = inTraf.ToString(Resources.lorvonor.MbFormatString) +
                                         " " + Resources.lorvonor.Tarif_Mb;
-                    tsCUT = 0;
-                    TrafIncTab3v.Text = tsCUT.ToString(Resources.lorvonor.MbFormatString) +
+                    trafIncLeft = 0;
+                    TrafIncTab3v.Text = trafIncLeft.ToString(Resources.lorvonor.MbFormatString) +
                                         " " + Resources.lorvonor.Tarif_Mb;
                 }
                 tblrowTrafExcl.Visible = true;
@@ -191,11 +189,11 @@ public partial class Admin_Users : System.Web.UI.Page
             TrafCostTab3.Text = Resources.lorvonor.UserDefault_TrafCostTab3;
             TrafCostTab1v.Text = bcost.ToString(Resources.lorvonor.CurFormatString) + " " +
                                   uCurr;
-            tsPUTT = (double)tState[16];      // Uses MB
-            TrafCostTab2v.Text = tsPUTT.ToString(Resources.lorvonor.MbFormatString) +
+            trafTotal = (double)tState[16];      // Uses MB
+            TrafCostTab2v.Text = trafTotal.ToString(Resources.lorvonor.MbFormatString) +
                                  " " + Resources.lorvonor.Tarif_Mb;
-            tsCECTD = (double)tState[17];
-            TrafCostTab3v.Text = tsCECTD.ToString(Resources.lorvonor.CurFormatString) + " " +
+            trafCost = (double)tState[17];
+            TrafCostTab3v.Text = trafCost.ToString(Resources.lorvonor.CurFormatString) + " " +
                                  uCurr;
             tblrowTrafCost.Visible = true;
             tblrowTrafCostv.Visible = true;
@@ -206,15 +204,15 @@ public partial class Admin_Users : System.Web.UI.Page
             tblrowTrafCost.Visible = false;
             tblrowTrafCostv.Visible = false;
         }
-        double dcost = (double)GrArr[7];
+        double dcost = (double)billProp[7];
         if (dcost > 0)
         {
             PriceTimeTab2.Text = Resources.lorvonor.UserDefault_PriceTimeTab2;
             PriceTimeTab3.Text = Resources.lorvonor.UserDefault_PriceTimeTab3;
 
             double uTotTime = (double)tState[14];
-            tsTEXT = (bool)tState[15];
-            if (!tsTEXT)    // Hours
+            isDays = (bool)tState[15];
+            if (!isDays)    // Hours
             {
                 PriceTimeTitle.Text = Resources.lorvonor.UserDefault_PriceTimeTitle + 
                                       "<br/>(" + Resources.lorvonor.UserDefault_PriceTimeInfo0 + ")";
@@ -234,8 +232,8 @@ public partial class Admin_Users : System.Web.UI.Page
             }
             PriceTimeTab1v.Text = dcost.ToString(Resources.lorvonor.CurFormatString) +
                                   " " + uCurr;
-            tsPECTH = (double)tState[18];
-            PriceTimeTab3v.Text = tsPECTH.ToString(Resources.lorvonor.CurFormatString) +
+            timeCost = (double)tState[18];
+            PriceTimeTab3v.Text = timeCost.ToString(Resources.lorvonor.CurFormatString) +
                                   " " + uCurr;
             tblrowPriceTime.Visible = true;
             tblrowPriceTimev.Visible = true;
@@ -253,16 +251,16 @@ public partial class Admin_Users : System.Web.UI.Page
         usTotTrafTT = usTotTrafTT / 1048576;
         TarifTotalTab1v.Text = usTotTrafTT.ToString(Resources.lorvonor.MbFormatString) +
                                " " + Resources.lorvonor.Tarif_Mb;
-        tsCTT1 = (double)tState[17] + (double)tState[18]; 
-        TarifTotalTab2v.Text = tsCTT1.ToString(Resources.lorvonor.CurFormatString) + " " +
+        totalCost = (double)tState[17] + (double)tState[18]; 
+        TarifTotalTab2v.Text = totalCost.ToString(Resources.lorvonor.CurFormatString) + " " +
                                uCurr;
 
         TarifCashTitle.Text = Resources.lorvonor.UserDefault_TarifCashTitle;
-        tsCCT = (double)tState[8];
-        TarifCash.Text = tsCCT.ToString(Resources.lorvonor.CurFormatString) + " " + 
+        cash = (double)tState[8];
+        TarifCash.Text = cash.ToString(Resources.lorvonor.CurFormatString) + " " + 
                          uCurr;
 
-        double uCredLim = (double)GrArr[8];
+        double uCredLim = (double)billProp[8];
         if (uCredLim > 0)
         {
             tblrowCreditLimit.Visible = true;
@@ -273,10 +271,10 @@ public partial class Admin_Users : System.Web.UI.Page
         else tblrowCreditLimit.Visible = false;
 
         TarifBalanceTitle.Text = Resources.lorvonor.UserDefault_TarifBalanceTitle;
-        tsCTT2 = (double)tState[19];
-        if (tsCTT2 < 0) TarifBalance.ForeColor = System.Drawing.Color.Red;
+        balance = (double)tState[19];
+        if (balance < 0) TarifBalance.ForeColor = System.Drawing.Color.Red;
         else TarifBalance.ForeColor = System.Drawing.Color.Green;
-        TarifBalance.Text = tsCTT2.ToString(Resources.lorvonor.CurFormatString) + " " + 
+        TarifBalance.Text = balance.ToString(Resources.lorvonor.CurFormatString) + " " + 
                             uCurr;
 
         UserIdTitle.Text = Resources.lorvonor.UserDefault_UserIDTitle;
@@ -382,11 +380,11 @@ public partial class Admin_Users : System.Web.UI.Page
     }
     protected void btnChoose_Click(object sender, EventArgs e)
     {
-        string exuGUID = ddlFChAbon.SelectedValue;
+        string userGUID = ddlFChAbon.SelectedValue;
         if (Page.IsValid)
         {
-            Session["ClientGUID"] = exuGUID;
-            UserID = exuGUID;
+            Session["ClientGUID"] = userGUID;
+            UserID = userGUID;
             BindUserInfo();
         }
     }
