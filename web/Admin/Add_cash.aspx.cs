@@ -151,9 +151,7 @@ public partial class Admin_Add_cash : System.Web.UI.Page
                 string text = (string)obj[0];
                 if (GrGUID == "")
                 {
-                    
-                    string grGUID_local;
-                    grGUID_local = (string)obj[2];
+                    string grGUID_local = (string)obj[2];
                     if (grGUID_local == null)
                         ddlFChAbon.Items.Add(new ListItem(text, value));
                 }
@@ -182,8 +180,8 @@ public partial class Admin_Add_cash : System.Web.UI.Page
         TarifBalance.Text = Balans.ToString(Resources.lorvonor.CurFormatString) + " " + Currency;
         InfoBtnText.Text = lorvonor.AdminAddCash_InfoBtnText + ", " + Currency;
 
-        int BlockReason = (int)obj[4];
-        if (BlockReason == 0)
+        int UserState = (int)obj[4];
+        if (UserState == 0)
         {
             btnAddCash.Enabled = false;
             btnAddCash.ToolTip = Resources.lorvonor.Form_AddCashUserStateError;
@@ -204,10 +202,10 @@ public partial class Admin_Add_cash : System.Web.UI.Page
             object[] obj = (object[])Serv.APIGetUserState(GUID);
             string Currency = (string)obj[28];
             double NewCashBalans = (double)obj[8] + NewCash;
-            int BlockReason = (int)obj[4];
+            int UserState = (int)obj[4];
             string AdminLogin = TrafInsp.TIIdentity.Current.LoginName;
             string Note = AdmNote.Value;
-            Serv.APISetUserState(GUID, NewCashBalans, BlockReason, AdminLogin, Note);
+            Serv.APISetUserState(GUID, NewCashBalans, UserState, AdminLogin, Note);
             Response.Redirect("Add_cash.aspx?CashAdded=" + NewCash.ToString() + "&CurrAdded=" + Currency);
         }
 
