@@ -204,8 +204,7 @@ public partial class Admin_Default : System.Web.UI.Page
 		e.Attributes.Append(a);
 		L.AppendChild(e);
 
-		string results = doc.InnerXml;	
-		dsTarGroups.Data = results;
+		dsTarGroups.Data = doc.InnerXml;
 		dsTarGroups.DataBind();
 		gvTarGroups.DataBind();
 	}
@@ -242,7 +241,7 @@ public partial class Admin_Default : System.Web.UI.Page
 					XmlAttribute a;
 
 					a = doc.CreateAttribute("GUID");
-					a.Value = (string)UserGUID;
+					a.Value = UserGUID;
 					e.Attributes.Append(a);
 
 					a = doc.CreateAttribute("DisplayName");
@@ -329,8 +328,7 @@ public partial class Admin_Default : System.Web.UI.Page
 					root.AppendChild(e);
 				}
 			}
-			string results = doc.InnerXml;	
-			dsClients.Data = results;
+			dsClients.Data = doc.InnerXml;
 		}
 		else
 		{
@@ -447,7 +445,7 @@ public partial class Admin_Default : System.Web.UI.Page
 	{
 		if(e.CommandName == "AddCash")
 		{
-			Session["ClientGUID"] = (string)e.CommandArgument.ToString();
+			Session["ClientGUID"] = e.CommandArgument.ToString();
 			Response.Redirect("Add_cash.aspx");
 		}
 	}

@@ -68,9 +68,8 @@ public partial class Admin_Proxy : System.Web.UI.Page
                 DateTime dRep;
                 if (sRepDate != null && DateTime.TryParse(sRepDate, out dRep))
                 {
-                    DateTime dt = dRep;
-                    this.txbFDateStart.Text = dt.ToString("d");
-                    DateTime dt1 = dt.AddDays(1);
+                    this.txbFDateStart.Text = dRep.ToString("d");
+                    DateTime dt1 = dRep.AddDays(1);
                     this.txbFDateEnd.Text = dt1.ToString("d");
                 }
 
@@ -218,8 +217,7 @@ public partial class Admin_Proxy : System.Web.UI.Page
         double fDateStart = DateTime.Parse(this.txbFDateStart.Text).ToOADate();
         double fDateEnd = DateTime.Parse(this.txbFDateEnd.Text).ToOADate();
         string sRepProxyXML = (string)Serv.APIReadLogXML2(TrafInsp.APILogType.ltProxy, fDateStart, fDateEnd, this.UserID, 0);
-        string x = sRepProxyXML.Substring(38);
-        dsRepProxy.Data = x;
+        dsRepProxy.Data = sRepProxyXML.Substring(38);
         dsRepProxy.DataBind();
         gvRepProxy.DataBind();
     }
@@ -248,14 +246,14 @@ public partial class Admin_Proxy : System.Web.UI.Page
         {
             // Building URL
             string hostName = (string)DataBinder.Eval(e.Row.DataItem, "ProxyLog_Host");
-            string postPort = (string)DataBinder.Eval(e.Row.DataItem, "ProxyLog_HostPort");
+            string hostPort = (string)DataBinder.Eval(e.Row.DataItem, "ProxyLog_HostPort");
             string relURI = (string)DataBinder.Eval(e.Row.DataItem, "ProxyLog_RelURI");
 
             string datHyperLinkURL = "http://";
             datHyperLinkURL += hostName;
-            if (postPort.Trim() != "80")
+            if (hostPort.Trim() != "80")
             {
-                datHyperLinkURL += ":" + postPort;
+                datHyperLinkURL += ":" + hostPort;
             }
             string URL = datHyperLinkURL + relURI;
             // Shortening long requests for display
@@ -325,13 +323,13 @@ public partial class Admin_Proxy : System.Web.UI.Page
 
     protected void btnChoose_Click(object sender, EventArgs e)
     {
-        string ClUID = this.ddlFChAbon.SelectedValue;
+        string userGUID = this.ddlFChAbon.SelectedValue;
 
         // Only if chosen user isn't empty
         if (this.Page.IsValid)
         {
-            Session["ClientGUID"] = ClUID;
-            UserID = ClUID;
+            Session["ClientGUID"] = userGUID;
+            UserID = userGUID;
             BindUserInfo();
             ShowRep();
         }

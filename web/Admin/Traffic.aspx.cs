@@ -132,8 +132,8 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
                 string UserDispName = (string)bpi[0];
 				if (GrGUID == "")
 				{
-					string Status = (string)bpi[2];
-					if (Status == null)
+					string UserGroupGUID = (string)bpi[2];
+					if (UserGroupGUID == null)
 						ddlFChAbon.Items.Add(new ListItem(UserDispName, UserGUID));
 				}
 				else
@@ -235,7 +235,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
         sc.XmlResolver = null;
         sc.LoadXml((string)Serv.APIGetServerConfig(3, null, null));
         XmlNode scr = sc.DocumentElement.SelectSingleNode("//ServerConfig");
-        if (scr.Attributes.GetNamedItem("SMTPServerPort").Value.ToString() != "0")
+        if (scr.Attributes.GetNamedItem("SMTPServerPort").Value != "0")
             IsSMTPOn = true;
             
         if (IsProxyOn || IsSMTPOn)
@@ -449,7 +449,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
                         UserID, grInt);
 
             BindMaxValues(trafLog);
-		    dsRepTraf.Data = trafLog.Substring(0x26);
+		    dsRepTraf.Data = trafLog.Substring(38);
             dsRepTraf.DataBind();
             gvRepTraf.DataBind();
 		}
@@ -468,7 +468,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 			string NetStatXmlData = (string)Serv.APIReadLogXML2(APILogType.ApiLog_NetStatLog,
                         dtBegin.ToOADate(), dtEnd.ToOADate(), UserID, sorting);
             BindMaxValues(NetStatXmlData);
-            dsRepNetStat.Data = NetStatXmlData.Substring(0x26);
+            dsRepNetStat.Data = NetStatXmlData.Substring(38);
             dsRepNetStat.DataBind();
             gvRepNetStat.DataBind();
 		}
@@ -600,7 +600,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 	
 	protected void gvRepTraf_RowDataBound(Object sender, GridViewRowEventArgs e)
 	{
-		if ((DataControlRowType)e.Row.RowType == DataControlRowType.Header) 
+		if (e.Row.RowType == DataControlRowType.Header) 
 		{
             e.Row.Cells[0].ColumnSpan = 2;
 			e.Row.Cells.RemoveAt(1);
@@ -631,7 +631,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
             string rxTotal = (string)DataBinder.Eval(e.Row.DataItem, "UserLog_RxIntBytes");
             double TotalRx = double.Parse(rxTotal);
 			double hMaxRx = double.Parse(hfMaxRx.Value);
-			double Rxpercent = (double)50 * TotalRx / hMaxRx;
+			double Rxpercent = 50 * TotalRx / hMaxRx;
             
             if (Rxpercent >= 1)
             {
@@ -683,7 +683,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
             string txTotal = (string)DataBinder.Eval(e.Row.DataItem, "UserLog_TxIntBytes");
             double TotalTx = double.Parse(txTotal);
 			double hMaxTx = double.Parse(hfMaxTx.Value);
-			double Txpercent = (double)50 * TotalTx / hMaxTx;
+			double Txpercent = 50 * TotalTx / hMaxTx;
             
             if (Txpercent >= 1)
             {
@@ -760,7 +760,7 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 	
 	protected void gvRepNetStat_RowDataBound(Object sender, GridViewRowEventArgs e)
 	{
-		if ((DataControlRowType)e.Row.RowType == DataControlRowType.Header) 
+		if (e.Row.RowType == DataControlRowType.Header) 
 		{
 			e.Row.Cells[1].Text = Resources.lorvonor.Rep_Host;
 			e.Row.Cells[2].Text = Resources.lorvonor.Rep_Protocol;
@@ -781,13 +781,13 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
             if (hfRepType.Value == "NetStatRx") 
             {
             	double hMaxRx = double.Parse(hfMaxRx.Value);
-				RxTxpercent = (double)50 * byteRx / hMaxRx;
+				RxTxpercent = 50 * byteRx / hMaxRx;
 				image0.ImageUrl = "~/Images/rx.gif";
 			}
 			else if (hfRepType.Value == "NetStatTx") 
 			{
 				double hMaxTx = double.Parse(hfMaxTx.Value);
-				RxTxpercent = (double)50 * byteTx / hMaxTx;
+				RxTxpercent = 50 * byteTx / hMaxTx;
 				image0.ImageUrl = "~/Images/tx.gif";
 			}
             	
