@@ -12,10 +12,10 @@ public partial class WebAg : System.Web.UI.Page
   protected void Page_Load(object sender, EventArgs e)
   {
     {         
-      System.Text.StringBuilder vJavaScsript = new System.Text.StringBuilder("");
+      System.Text.StringBuilder vJavaScript = new System.Text.StringBuilder("");
       // If user request a page in T&I Agent start the program 
       // return back to the page that start or display the error
-      vJavaScsript.Append("win = window.open" +
+      vJavaScript.Append("win = window.open" +
                           "('/user/tiagent.xml?Request=0&RespAll=1&RespHint=1', '_blank'," +
                           " 'resizable=yes,scrollbars=yes,status=no,toolbar=no,directories=no,"  +
                           "menubar=no,width=450,height=250,left=100,top=100');" + 
@@ -23,7 +23,7 @@ public partial class WebAg : System.Web.UI.Page
                           "   loc_len = location.href.length;" +
                           "   location.href = location.href.substring(0, loc_len - 10) + 'Default.aspx'; ");
 
-      Page.ClientScript.RegisterStartupScript(this.GetType(), "LoadWinFunc", vJavaScsript.ToString(), true);
+      Page.ClientScript.RegisterStartupScript(this.GetType(), "LoadWinFunc", vJavaScript.ToString(), true);
     }
   }
 }

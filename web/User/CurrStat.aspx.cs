@@ -76,9 +76,9 @@ public class User_CurrStat : System.Web.UI.Page
         else if (e.Row.RowType == DataControlRowType.DataRow)
         {
             string strRx = (string)DataBinder.Eval(e.Row.DataItem, "NetStatLog_Rx");
-            double dRx = (double)double.Parse(strRx);
+            double dRx = double.Parse(strRx);
             string strTx = (string)DataBinder.Eval(e.Row.DataItem, "NetStatLog_Tx");
-            double dTx = (double)double.Parse(strTx);
+            double dTx = double.Parse(strTx);
             double d = 0;
             System.Web.UI.WebControls.Image theViewImg = new System.Web.UI.WebControls.Image();
             double maxrx = double.Parse(hfMaxRx.Value);
@@ -196,12 +196,12 @@ public class User_CurrStat : System.Web.UI.Page
             //объем трафика
             if (dRx >= 1048576)
             {
-                double mb = (double)dRx / 1048576;
+                double mb = dRx / 1048576;
                 e.Row.Cells[3].Text = mb.ToString(Resources.lorvonor.MbFormatString);
             }
             if (dTx >= 1048576)
             {
-                double mb = (double)dTx / 1048576;
+                double mb = dTx / 1048576;
                 e.Row.Cells[4].Text = mb.ToString(Resources.lorvonor.MbFormatString);
             }
 

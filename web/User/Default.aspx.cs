@@ -128,8 +128,8 @@ public partial class User_Default : System.Web.UI.Page
 
                 double TrafTotal = (double)UserState[16];
                 TrafCostTab2v.Text = TrafTotal.ToString(Resources.lorvonor.MbFormatString) + " " + Resources.lorvonor.Tarif_Mb;
-                double TrafCoast = (double)UserState[17];
-                TrafCostTab3v.Text = TrafCoast.ToString(Resources.lorvonor.CurFormatString) + " " + CurName;
+                double TrafCost = (double)UserState[17];
+                TrafCostTab3v.Text = TrafCost.ToString(Resources.lorvonor.CurFormatString) + " " + CurName;
 
                 tblrowTrafCost.Visible = true;
                 tblrowTrafCostv.Visible = true;
@@ -165,8 +165,8 @@ public partial class User_Default : System.Web.UI.Page
 
                 PriceTimeTab1v.Text = TariffCostTime.ToString(Resources.lorvonor.CurFormatString) + " " + CurName;
 
-                double TimeCoast = (double)UserState[18];
-                PriceTimeTab3v.Text = TimeCoast.ToString(Resources.lorvonor.CurFormatString) + " " + CurName;
+                double TimeCost = (double)UserState[18];
+                PriceTimeTab3v.Text = TimeCost.ToString(Resources.lorvonor.CurFormatString) + " " + CurName;
 
                 tblrowPriceTime.Visible = true;
                 tblrowPriceTimev.Visible = true;

@@ -492,8 +492,8 @@ using TrafInsp;
             if (hfRepType.Value == "All")
             {
                 gvRepBilling.AllowPaging = true;
-                int[] i1 = { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-                foreach (int i in i1)
+                int[] allColumns = { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
+                foreach (int i in allColumns)
                 {
                     gvRepBilling.Columns[i].Visible = true;
                 }
@@ -504,13 +504,13 @@ using TrafInsp;
             else if (hfRepType.Value == "Pay")
             {
                 gvRepBilling.AllowPaging = false;
-                int[] i2 = { 0, 1, 6, 7, 8 };
-                foreach (int i in i2)
+                int[] hiddenColumns = { 0, 1, 6, 7, 8 };
+                foreach (int i in hiddenColumns)
                 {
                     gvRepBilling.Columns[i].Visible = false;
                 }
-                int[] i3 = { 2, 3, 4, 5, 9 };
-                foreach (int i in i3)
+                int[] shownColumns = { 2, 3, 4, 5, 9 };
+                foreach (int i in shownColumns)
                 {
                     gvRepBilling.Columns[i].Visible = true;
                 }
@@ -521,13 +521,13 @@ using TrafInsp;
             else if (hfRepType.Value == "Work")
             {
                 gvRepBilling.AllowPaging = true;
-                int[] i4 = { 4, 5, 6, 7, 8, 9 };
-                foreach (int i in i4)
+                int[] hiddenColumns = { 4, 5, 6, 7, 8, 9 };
+                foreach (int i in hiddenColumns)
                 {
                     gvRepBilling.Columns[i].Visible = false;
                 }
-                int[] i5 = { 0, 1, 2, 3 };
-                foreach (int i in i5)
+                int[] shownColumns = { 0, 1, 2, 3 };
+                foreach (int i in shownColumns)
                 {
                     gvRepBilling.Columns[i].Visible = true;
                 }
