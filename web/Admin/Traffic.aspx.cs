@@ -161,12 +161,12 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
         UserGroupName.Text = (string)attrList[3];
         
         TarifStartTitle.Text = Resources.lorvonor.UserTraffic_TarifStartTitle;
-        DateTime dv = (DateTime)UserState[13];
-        TarifStart.Text = dv.ToString();
+        DateTime tarifStart = (DateTime)UserState[13];
+        TarifStart.Text = tarifStart.ToString();
         
         StartSessTitle.Text = Resources.lorvonor.UserTraffic_StartSessTitle;
-        DateTime sv = (DateTime)UserState[12];
-        StartSess.Text = sv.ToString();
+        DateTime sessStart = (DateTime)UserState[12];
+        StartSess.Text = sessStart.ToString();
         
         TarifBillType.Text = Resources.lorvonor.UserDefault_TarifBillType;
         TarifTypeInfo.Text = PubFunc.BillTypeAsStr((int)billProp[4]);
@@ -176,14 +176,14 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
         if (extraMb > 0)
         {
 			TrafCostTitle.Text +=  " (" + Resources.lorvonor.UserTraffic_TrafCostAddTitle + ")";
-			double TrafIncBytes = (double)UserState[30];
-	    	TrafIncBytes = (TrafIncBytes / (1024 * 1024));
+			double TrafUsedMb = (double)UserState[30];
+	    	TrafUsedMb = (TrafUsedMb / (1024 * 1024));
             TarifIncTrafTitle.Text = Resources.lorvonor.UserDefault_TarExTitle;
             TrafIncTabl1.Text = Resources.lorvonor.UserDefault_TrafIncTab1;
             TrafIncTabl2.Text = Resources.lorvonor.UserDefault_TrafIncTab2;
             TrafIncTab1v.Text = extraMb.ToString(Resources.lorvonor.MbFormatString) + " " + Resources.lorvonor.Tarif_Mb;
-            if (TrafIncBytes <= extraMb)
-                TrafIncTab2v.Text = TrafIncBytes.ToString(Resources.lorvonor.MbFormatString) + " " + Resources.lorvonor.Tarif_Mb;
+            if (TrafUsedMb <= extraMb)
+                TrafIncTab2v.Text = TrafUsedMb.ToString(Resources.lorvonor.MbFormatString) + " " + Resources.lorvonor.Tarif_Mb;
             else
 				TrafIncTab2v.Text = extraMb.ToString(Resources.lorvonor.MbFormatString) + " " + Resources.lorvonor.Tarif_Mb;
 			tblrowTrafExcl.Visible = true;
@@ -207,8 +207,8 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
         double ExtraCostPerMb = (double)billProp[5];
         TrafCostTab1v.Text = ExtraCostPerMb.ToString(Resources.lorvonor.CurFormatString) + " " + Currency;
         
-        double TrafAccBytes = (double)UserState[16];
-        TrafCostTab2v.Text = TrafAccBytes.ToString(Resources.lorvonor.MbFormatString) + " " + Resources.lorvonor.Tarif_Mb;
+        double TrafAccMb = (double)UserState[16];
+        TrafCostTab2v.Text = TrafAccMb.ToString(Resources.lorvonor.MbFormatString) + " " + Resources.lorvonor.Tarif_Mb;
         
         double ExtraCost = (double)UserState[17];
         
@@ -349,9 +349,9 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
         {
             DateTime dts, dte;
             
-            if (DateTime.TryParse(txbFDateStart.Text, out dts) && DateTime.TryParse(txbFDateEnd.Text, out dte) && dts < dv)
+            if (DateTime.TryParse(txbFDateStart.Text, out dts) && DateTime.TryParse(txbFDateEnd.Text, out dte) && dts < tarifStart)
             {
-                dts = dv;
+                dts = tarifStart;
                 if (dts >= dte)
                     dte = dts.AddDays(1);
                     
@@ -519,8 +519,8 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 	protected void btnThisMonth_Click(object sender, EventArgs e)
 	{
 		ddlFGroupInt.SelectedIndex = 0;
-		DateTime dRaz = DateTime.Now.AddDays(1 - DateTime.Now.Day);
-		txbFDateStart.Text = dRaz.ToString("d");
+		DateTime dMonthStart = DateTime.Now.AddDays(1 - DateTime.Now.Day);
+		txbFDateStart.Text = dMonthStart.ToString("d");
 		txbFDateEnd.Text = DateTime.Now.AddDays(1).ToString("d");
 
         if (Page.IsValid)
@@ -541,10 +541,10 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 	protected void btnLastMonth_Click(object sender, EventArgs e)
 	{
 		ddlFGroupInt.SelectedIndex = 0;
-		DateTime dRaz = DateTime.Now.AddDays(1 - DateTime.Now.Day);
-		DateTime dLastM = dRaz.AddMonths(-1);
+		DateTime dMonthStart = DateTime.Now.AddDays(1 - DateTime.Now.Day);
+		DateTime dLastM = dMonthStart.AddMonths(-1);
 		txbFDateStart.Text = dLastM.ToString("d");
-		txbFDateEnd.Text = dRaz.ToString("d");
+		txbFDateEnd.Text = dMonthStart.ToString("d");
 		
         if (Page.IsValid)
         {
@@ -659,10 +659,10 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 				e.Row.Cells[2].Controls.Add(image0);
             }
             
-            Label lab1 = new Label();
+            Label labRx = new Label();
             double TotalRxMb = TotalRx/(1024*1024);
-            lab1.Text = TotalRxMb.ToString(Resources.lorvonor.MbFormatString);
-            e.Row.Cells[3].Controls.Add(lab1);
+            labRx.Text = TotalRxMb.ToString(Resources.lorvonor.MbFormatString);
+            e.Row.Cells[3].Controls.Add(labRx);
 			e.Row.Cells[4].ToolTip = Resources.lorvonor.Rep_BtnNetStatToolTip;
 			e.Row.Cells[5].ToolTip = Resources.lorvonor.Rep_BtnProxyToolTip;
 			
@@ -711,10 +711,10 @@ public partial class Admin_Traffic : System.Web.UI.Page, IRequiresSessionState
 				e.Row.Cells[8].Controls.Add(image11);
             }
             
-            Label lab2 = new Label();
+            Label labTx = new Label();
             double TotalTxMb = TotalTx / (1024 * 1024);
-            lab2.Text = TotalTxMb.ToString(Resources.lorvonor.MbFormatString);
-            e.Row.Cells[9].Controls.Add(lab2);
+            labTx.Text = TotalTxMb.ToString(Resources.lorvonor.MbFormatString);
+            e.Row.Cells[9].Controls.Add(labTx);
 			e.Row.Cells[10].ToolTip = Resources.lorvonor.Rep_BtnNetStatToolTip;
         }
 		else if (e.Row.RowType == DataControlRowType.Footer)
